@@ -120,9 +120,9 @@ public class BossDeath : MonoBehaviour {
 			bodyBird.gameObject.SetActive(false);
 			bodySkeleton.gameObject.SetActive(false);
 		}
-		// Turns off texture changing on the newly shown body's bv component.
-		if (bodyBird.active) ((bv) bodyBird.GetComponentInChildren(typeof(bv))).changeTextureOn = false;
-		if (bodyNormal.active) ((bv) bodyNormal.GetComponentInChildren(typeof(bv))).changeTextureOn = false;
+		// Turns off texture changing on the newly shown body's changetexture component.
+		if (bodyBird.active) ((changetexture) bodyBird.GetComponentInChildren(typeof(changetexture))).changeTextureOn = false;
+		if (bodyNormal.active) ((changetexture) bodyNormal.GetComponentInChildren(typeof(changetexture))).changeTextureOn = false;
 		yield return new WaitForSeconds(2.9f); // wait particle effect
 		Destroy(partEffect);
 		
