@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh game through the example host: its scenes, its typed commands and a fixed seed.
+/// </summary>
+public abstract class Run {
+	protected readonly Host host;
+	protected readonly StringWriter output = new StringWriter(), errors = new StringWriter();
+
+	protected Run () {
+		Version.fullVersion = false;
+		Cheats.cheatsOn = false;
+		Cheats.startLevel = 0;
+		Cheats.invulnerable = false;
+		Shop.itemWand = Shop.goldHand = Shop.ring = Shop.pipe = Shop.key = Shop.extraHeartContainer = false;
+		AdControl.gameOvers = 3;
+		LootSpawn.lootChanche = LootSpawn.chestChance = LootSpawn.chestGoldenChance = 0;
+		musicmanager.muted = false;
+		UICamera.hoveredObject = null;
+		host = new Host(output, errors);
+		host.Start(1);
+	}
+
+	protected void Do (params string[] lines) {
+		foreach (string line in lines) host.Run(line);
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds; false when it does not within the time.
+	/// </summary>
+	protected bool Until (Func<bool> condition, float seconds) {
+		for (int frame = 0; frame < seconds * 60; frame++) {
+			if (condition()) return true;
+			Engine.Step();
+		}
+		return condition();
+	}
+
+	/// <summary>
+	/// A prefab of the running scene, kept under its inactive "prefabs" object.
+	/// </summary>
+	protected static GameObject Prefab (string name) {
+		foreach (GameObject go in Engine.Objects) if (go.name == name && go.transform.parent && go.transform.parent.name == "prefabs") return go;
+		return null;
+	}
+
+	protected static T Find<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	protected static string Text (string name) { return Find<UILabel>(name).text; }
+}
