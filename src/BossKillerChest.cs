@@ -32,6 +32,7 @@ private bool moveX = true;
 		StartCoroutine(StartAnimation());
 		StartCoroutine(BossChestTimer());
 		StartCoroutine(MoveForBack());
+		StartCoroutine(DropLoot());
 	}
 	
 	public void Update () {

@@ -19,5 +19,10 @@ public class MouseCursorDraw : MonoBehaviour {
 	}
 	
 	public virtual void  OnGUI (){
+		// Draws the weapon's cursor centred on the mouse; GUI's y runs from the top of the screen.
+		if(showOriginal && originalCursor && touchModeOn == 0){
+			Vector3 mouse = Input.mousePosition;
+			GUI.DrawTexture(new Rect(mouse.x-cursorSizeX/2, Screen.height-mouse.y-cursorSizeY/2, cursorSizeX, cursorSizeY), originalCursor);
+		}
 	}
 }

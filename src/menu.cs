@@ -32,6 +32,8 @@ public class menu : UnityEngine.MonoBehaviour {
 		ReadTouchMode();
 		ReadDifficultyMode();
 		((musicmanager)UnityEngine.GameObject.Find("musicmanager").GetComponent(typeof(musicmanager))).DeMute();
+		// The credits leave both sources at volume 0, and a game left by the pause menu a level's track.
+		((musicmanager)UnityEngine.GameObject.Find("musicmanager").GetComponent(typeof(musicmanager))).ResetTrack_1();
 		UpdateMoney();
 	}
 	

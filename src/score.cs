@@ -85,6 +85,18 @@ public class score : MonoBehaviour
         }
     }
 
+    public virtual void addMultiplyer()
+    {
+        // Sent by a multiplier pickup that the player takes.
+        multiplyer += 1;
+    }
+
+    public virtual void lostMultiplyer()
+    {
+        // Sent by a multiplier pickup that the player passes by.
+        multiplyer = 1;
+    }
+
     public virtual IEnumerator IncreaseMultiplyer()
     {
         while (true)
