@@ -281,10 +281,10 @@ public static class Scenes {
 		lavaObj.AddComponent<AudioSource>();
 		LavaController lava = lavaObj.AddComponent<LavaController>();
 		lava.lavaTexture = Texs("lava_0", "lava_1");
-		lava.lavaPrefab = Sprite("lava", prefabs, "lava_0", 0, -4.5f);
+		lava.lavaPrefab = Sprite("lava", prefabs, "lava_0");
 		lava.lavaPrefab.AddComponent<Water>();
-		Water first = Sprite("lava", null, "lava_0", 0, -4.5f).AddComponent<Water>();
-		Water second = Sprite("lava", null, "lava_0", 74, -4.5f).AddComponent<Water>();
+		Water first = Sprite("lava", null, "lava_0", 0, 0, -1).AddComponent<Water>();
+		Water second = Sprite("lava", null, "lava_0", 74, 0, -1).AddComponent<Water>();
 		second.StartX = 74;
 		second.waveBefore = first.transform;
 		lava.lavaTrans_0 = first.transform;

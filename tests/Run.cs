@@ -22,7 +22,10 @@ public abstract class Run {
 		AdControl.gameOvers = 3;
 		LootSpawn.lootChanche = LootSpawn.chestChance = LootSpawn.chestGoldenChance = 0;
 		musicmanager.muted = false;
+		AdBuddizBinding.cached = false;
 		UICamera.hoveredObject = null;
+		// The ad stand-in writes to standard output, as the host does.
+		Console.SetOut(output);
 		host = new Host(output, errors);
 		host.Start(1);
 	}
@@ -48,6 +51,29 @@ public abstract class Run {
 	protected static GameObject Prefab (string name) {
 		foreach (GameObject go in Engine.Objects) if (go.name == name && go.transform.parent && go.transform.parent.name == "prefabs") return go;
 		return null;
+	}
+
+	/// <summary>
+	/// Into the game from the menu; the scene is loaded and has not started yet.
+	/// </summary>
+	protected void Play () { Do("wait 1", "click play", "wait 0.02"); }
+
+	/// <summary>
+	/// A run that the player survives: no gaps, and hits cost no life.
+	/// </summary>
+	protected static platformspawner Calm () {
+		platformspawner spawner = Find<platformspawner>("platformspawner");
+		spawner.platforms = Array.FindAll(spawner.platforms, p => p.name != "gapSegment");
+		Cheats.invulnerable = true;
+		return spawner;
+	}
+
+	protected static Transform Player { get { return GameObject.Find("Player").transform; } }
+
+	protected static int Count (string name) {
+		int n = 0;
+		foreach (GameObject go in Engine.Objects) if (go.name == name && go.activeInHierarchy) n++;
+		return n;
 	}
 
 	protected static T Find<T> (string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
