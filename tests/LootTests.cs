@@ -7,7 +7,7 @@ public class LootTests : Run {
 		Do("wait 1", "click play", "wait 0.1");
 		score.multiplyer = 2;
 		float before = score.scoreCounter;
-		Transform bag = PathologicalGames.PoolManager.Pools["Treasures"].Spawn(Prefab("goldbag").transform, GameObject.Find("Player").transform.position, Quaternion.identity);
+		Transform bag = Spawn("goldbag", Player.position);
 		Do("wait 0.05");
 		Assert.False(bag.gameObject.active);
 		Assert.Equal(1, PlayerPrefs.GetInt("money"));

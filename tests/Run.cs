@@ -59,14 +59,19 @@ public abstract class Run {
 	protected void Play () { Do("wait 1", "click play", "wait 0.02"); }
 
 	/// <summary>
-	/// A run that the player survives: no gaps, and hits cost no life.
+	/// A run without gaps, for tests that need the player alive.
 	/// </summary>
-	protected static platformspawner Calm () {
+	protected static platformspawner NoGaps () {
 		platformspawner spawner = Find<platformspawner>("platformspawner");
 		spawner.platforms = Array.FindAll(spawner.platforms, p => p.name != "gapSegment");
-		Cheats.invulnerable = true;
 		return spawner;
 	}
+
+	protected static Transform Spawn (string prefab, Vector3 position) {
+		return PathologicalGames.PoolManager.Pools["Treasures"].Spawn(Prefab(prefab).transform, position, Quaternion.identity);
+	}
+
+	protected int Ads () { return output.ToString().Split("ad shown").Length - 1; }
 
 	protected static Transform Player { get { return GameObject.Find("Player").transform; } }
 
