@@ -284,8 +284,9 @@ public static class Scenes {
 		lava.lavaPrefab = Sprite("lava", prefabs, "lava_0");
 		lava.lavaPrefab.AddComponent<Water>();
 		Water first = Sprite("lava", null, "lava_0", 0, 0, -1).AddComponent<Water>();
-		Water second = Sprite("lava", null, "lava_0", 74, 0, -1).AddComponent<Water>();
-		second.StartX = 74;
+		// Each new segment starts 74 past the first, so the two start 37 apart.
+		Water second = Sprite("lava", null, "lava_0", 37, 0, -1).AddComponent<Water>();
+		second.StartX = 37;
 		second.waveBefore = first.transform;
 		lava.lavaTrans_0 = first.transform;
 		lava.lavaTrans_1 = second.transform;

@@ -14,13 +14,14 @@ public class PropsTests : Run {
 		Transform segment = GameObject.Find("trapSegment").transform;
 		Transform moving = segment.Find("MovingPlatform"), crack = segment.Find("MovingCrack"), spikes = segment.Find("MovingSpikes");
 		float x = segment.position.x + 3, y = segment.position.y + 1;
-		float left = x, right = x, low = y, high = y;
+		float low = y, high = y;
+		var ends = new System.Collections.Generic.List<float>();
 		var scales = new System.Collections.Generic.HashSet<float>();
 		var turns = new System.Collections.Generic.HashSet<float>();
-		for (int frame = 0; frame < 300; frame++) {
+		for (int frame = 0; frame < 420; frame++) {
 			Engine.Step();
-			left = Math.Min(left, moving.position.x);
-			right = Math.Max(right, moving.position.x);
+			Assert.InRange(moving.position.x, x, x + 3);
+			if ((moving.position.x == x || moving.position.x == x + 3) && (ends.Count == 0 || ends[ends.Count - 1] != moving.position.x)) ends.Add(moving.position.x);
 			low = Math.Min(low, crack.position.y);
 			high = Math.Max(high, crack.position.y);
 			Assert.Contains(Math.Round(spikes.localPosition.y, 3), new[] { -2.8, -2.2 });
@@ -29,8 +30,8 @@ public class PropsTests : Run {
 			scales.Add(flame.localScale.x);
 			turns.Add(coin.rotation.eulerAngles.y);
 		}
-		Assert.Equal(x, left);
-		Assert.Equal(x + 3, right);
+		// It turns at both ends.
+		Assert.Equal(new[] { x + 3, x, x + 3 }, ends);
 		Assert.Equal(y, low);
 		Assert.Equal(y + 3, high);
 		Assert.True(scales.Count > 3);

@@ -88,8 +88,13 @@ public class WeaponTests : Run {
 		Assert.True(FireAt("SkeletonStatus", () => GlobalTextures.globalTexturesNum == 2, 60) >= 4000);
 		Assert.Null(GameObject.Find("BossDeath"));
 		Do("wait 0.1");
-		Assert.NotNull(GameObject.Find("lava"));
-		Assert.Equal(1, Find<AudioSource>("LavaController").volume);
+		// The lava segments stand where LavaController recycled them to, 37 apart around the view.
+		LavaController lava = Find<LavaController>("LavaController");
+		Assert.True(lava.lavaTrans_0.gameObject.active && lava.lavaTrans_1.gameObject.active);
+		Assert.Equal(lava.lavaTrans_0.GetComponent<Water>().StartX, lava.lavaTrans_0.position.x);
+		Assert.Equal(lava.lavaTrans_0.position.x + 37, lava.lavaTrans_1.position.x);
+		Assert.InRange(Camera.main.transform.position.x - lava.lavaTrans_0.position.x, 0, 52);
+		Assert.Equal(1, lava.audio.volume);
 		Assert.Equal("background_1", GameObject.Find("BackgroundManager").renderer.material.mainTexture.name);
 		Assert.Equal("track_3", Find<musicmanager>("musicmanager").audio1.clip.name);
 	}
