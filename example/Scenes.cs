@@ -348,9 +348,7 @@ public static class Scenes {
 			Sprite("flame", torch, "flame", 0, 0.8f).AddComponent<TorchFlame>();
 			torch.AddComponent<TorchLoot>().rupee = rupees[0];
 
-			chest = Box(Make("chest", prefabs), 1.2f, 1, true);
-			chest.tag = "Chest";
-			chest.AddComponent<AudioSource>();
+			chest = ChestObject(prefabs, "chest");
 			Chest plain = chest.AddComponent<Chest>();
 			plain.life = 1;
 			plain.textureObj = Sprite("texture", chest, "chest_closed");
@@ -362,9 +360,7 @@ public static class Scenes {
 			plain.lootHeart = heart;
 			plain.lootPosition = LootPositions(chest);
 
-			chestGolden = Box(Make("chestGolden", prefabs), 1.2f, 1, true);
-			chestGolden.tag = "Chest";
-			chestGolden.AddComponent<AudioSource>();
+			chestGolden = ChestObject(prefabs, "chestGolden");
 			ChestGolden golden = chestGolden.AddComponent<ChestGolden>();
 			golden.life = 2;
 			golden.textureObj = Sprite("texture", chestGolden, "chest_golden_closed");
@@ -384,6 +380,13 @@ public static class Scenes {
 			moneybag.money = money;
 			moneybag.sound = Clip("coin");
 			return bag;
+		}
+
+		static GameObject ChestObject (GameObject prefabs, string name) {
+			GameObject chest = Box(Make(name, prefabs), 1.2f, 1, true);
+			chest.tag = "Chest";
+			chest.AddComponent<AudioSource>();
+			return chest;
 		}
 
 		static Transform[] LootPositions (GameObject chest) {

@@ -10,7 +10,6 @@ public class platformspawner : MonoBehaviour {
 	public GameObject[] bossPlatforms = new GameObject[3];
 	public float platformLength = 16;
 	public int platformsBeforeBoss = 8;
-	public float aheadDistance = 32;
 	public GameObject endGameSpawn;
 	public BackgroundManager background;
 
@@ -37,7 +36,8 @@ public class platformspawner : MonoBehaviour {
 			level++;
 			BeginLevel(true);
 		}
-		while (nextX < cam.position.x + aheadDistance) {
+		// Two segments ahead of the camera's centre cover the view.
+		while (nextX < cam.position.x + platformLength * 2) {
 			GameObject segment = platforms[Random.Range(0, platforms.Length)];
 			// Levels 0 to 2 each have one boss.
 			if (level < 3 && placed == platformsBeforeBoss) segment = bossPlatforms[level];
