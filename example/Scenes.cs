@@ -25,8 +25,8 @@ public static class Scenes {
 
 	static Texture2D[] Texs (params string[] names) { return System.Array.ConvertAll(names, Tex); }
 
-	static GameObject Sprite (string name, GameObject parent, string texture, float x = 0, float y = 0) {
-		GameObject go = Make(name, parent, x, y);
+	static GameObject Sprite (string name, GameObject parent, string texture, float x = 0, float y = 0, float z = 0) {
+		GameObject go = Make(name, parent, x, y, z);
 		go.AddComponent<Renderer>().material.mainTexture = Tex(texture);
 		return go;
 	}
@@ -224,12 +224,6 @@ public static class Scenes {
 		spawner.bossPlatforms = new[] {
 			ChestBossSegment(prefabs, treasures), DeathBossSegment(prefabs, particles), EyeBossSegment(prefabs, fireballBoss)
 		};
-	}
-
-	static GameObject Sprite (string name, GameObject parent, string texture, float x, float y, float z) {
-		GameObject go = Sprite(name, parent, texture, x, y);
-		go.transform.localPosition = new Vector3(x, y, z);
-		return go;
 	}
 
 	static void PlayerObject (GameObject prefabs) {
