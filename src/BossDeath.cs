@@ -250,10 +250,11 @@ public class BossDeath : MonoBehaviour {
 	public virtual void Die() {
 		dead = true;
 		AudioSource.PlayClipAtPoint(audioDead, transform.position, 100);
-		GameObject partEffect = (GameObject) Instantiate(particleEffectPort, 
+		GameObject partEffect = (GameObject) Instantiate(particleEffectDead, 
 													 	 rigidbody.position + new 
 													 	 Vector3(0.5f, -0.1f, 0), 
 						               				 	 Quaternion.identity);
+		Destroy(partEffect, 2.9f); // after the particle effect
 		((platformspawner) GameObject.Find("platformspawner").GetComponent(typeof(platformspawner))).bossMode = 9;
 		score.scoreCounter += 4000;
 		// A single space clears the on-screen tip.

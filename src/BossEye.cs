@@ -85,9 +85,8 @@ public class BossEye : MonoBehaviour {
 		audio.PlayOneShot(audioHit);
 		live--;
 		StartCoroutine(GetRed());
-		// Uses <= so further hits after death still pass, but each one starts another Die
-		// coroutine.
-		if(live <= 0)
+		// Uses == so only the hit that ends the last life starts Die.
+		if(live == 0)
 		StartCoroutine(Die());
 	}
 	

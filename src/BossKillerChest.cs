@@ -57,9 +57,9 @@ private bool moveX = true;
 		float speed;
 		while(moveX){
 			beforePlayerPos += speedX * Time.deltaTime;
-			float bpp = Mathf.Clamp(beforePlayerPos,-11, 11);
-			// beforePlayerPos itself is not clamped and can run a little past ±11, but the sign
-			// flip sends it back.
+			float bpp = beforePlayerPos = Mathf.Clamp(beforePlayerPos,-11, 11);
+			// beforePlayerPos itself is clamped, so a long frame past ±11 turns it once and the
+			// next step brings it back.
 			if (bpp == -11 || bpp == 11) speedX *= -1;
 			float newPos = mainCam.position.x + bpp;
 			// A factor of 1 snaps x straight to the camera-relative target.

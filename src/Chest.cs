@@ -37,7 +37,7 @@ public class Chest : MonoBehaviour {
 				ray = Camera.main.ScreenPointToRay(touch.position);
 				// Casts along +Z from the touch ray's origin rather than along the ray's own
 				// direction.
-				if (Physics.Raycast(ray.origin, Vector3.forward, out hit)) {
+				if (touch.phase == TouchPhase.Began && Physics.Raycast(ray.origin, Vector3.forward, out hit)) {
 					if (hit.collider){
 						if(hit.transform == transform){
 							HitChest();

@@ -36,7 +36,7 @@ public class ChestGolden : MonoBehaviour {
 			foreach (Touch touch in Input.touches) {
 				ray = Camera.main.ScreenPointToRay(touch.position);
 				// The ray goes along +Z from the touch ray's origin, not along the touch ray.
-				if (Physics.Raycast(ray.origin, Vector3.forward, out hit)) {
+				if (touch.phase == TouchPhase.Began && Physics.Raycast(ray.origin, Vector3.forward, out hit)) {
 					if (hit.collider){
 						if(hit.transform == transform){
 							HitChest();

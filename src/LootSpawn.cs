@@ -8,15 +8,14 @@ public class LootSpawn : MonoBehaviour {
 	
 	public static int lootChanche;
 	
-	public static int chestChance;
+	public static float chestChance;
 	public static int chestGoldenChance;
 
 	public virtual void Start () 
 	{
 		float random = Random.value;
-		// lootChanche/20 is integer division, so the threshold stays 0.8 until twenty misses in a
-		// row, then rises by 1.
-		if(random < 0.8f+lootChanche/20)
+		// Each miss in a row raises the threshold by 0.05, so after four misses loot always spawns.
+		if(random < 0.8f+lootChanche/20f)
 		{
 			SpawnLoot();
 			lootChanche = 0;
@@ -38,6 +37,7 @@ public class LootSpawn : MonoBehaviour {
 			if(random < 0+chestGoldenChance)
 			{
 				chestGoldenChance = 0;
+				chestChance = 0;
 				SpawnObj = chestGolden;
 			}
 			else
@@ -53,8 +53,8 @@ public class LootSpawn : MonoBehaviour {
 			SpawnObj = goldbag;
 			chestChance += 1;
 			
-			// Casting chestChance plus 0.3 to int drops the fraction, so the key adds nothing.
-			if(Shop.key) chestChance = (int)(chestChance + 0.3f);
+			// The key adds 0.3 to the chest odds with each gold bag.
+			if(Shop.key) chestChance = chestChance + 0.3f;
 		}
 		
 		PathologicalGames.PoolManager.Pools["Treasures"].Spawn(SpawnObj.transform, transform.position-new Vector3(0,0,-0.1f), Quaternion.identity);

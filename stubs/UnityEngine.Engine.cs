@@ -14,9 +14,10 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
+		internal static readonly List<KeyValuePair<Object, double>> destroyLater = new List<KeyValuePair<Object, double>>();
 		internal static bool loading;
 		internal static double time, realtime;
-		internal static int frame;
+		internal static int frame, touchFrame = -2;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static string pendingLevel;
@@ -46,8 +47,10 @@ namespace UnityEngine {
 			objects.Clear();
 			coroutines.Clear();
 			destroyQueue.Clear();
+			destroyLater.Clear();
 			time = realtime = 0;
 			frame = 0;
+			touchFrame = -2;
 			Time.timeScale = 1;
 			pendingLevel = null;
 			Application.loadedLevelName = "";
@@ -107,6 +110,8 @@ namespace UnityEngine {
 			Broadcast("LateUpdate");
 			GUI.drawn.Clear();
 			Broadcast("OnGUI");
+			foreach (var later in destroyLater.FindAll(l => time >= l.Value - 1e-9)) Object.Destroy(later.Key);
+			destroyLater.RemoveAll(l => time >= l.Value - 1e-9);
 			foreach (Object o in destroyQueue.ToArray()) {
 				if (o is GameObject) Kill((GameObject)o);
 				else if (o is Component) ((Component)o).destroyed = true;
@@ -132,12 +137,16 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Moves the pointer to a screen point and presses the mouse button there in the next frame;
-		/// a touch is also reported as one touch at that point.
+		/// a touch is also reported as one touch at that point, held on from the frame before if it
+		/// was touched then.
 		/// </summary>
 		public static void Click (Vector3 screenPoint, bool touch) {
 			Input.mousePosition = screenPoint;
 			Input.mouseDown = true;
-			if (touch) Input.touches = new[] { new Touch { position = screenPoint } };
+			if (touch) {
+				Input.touches = new[] { new Touch { position = screenPoint, phase = frame == touchFrame + 1 ? TouchPhase.Stationary : TouchPhase.Began } };
+				touchFrame = frame;
+			}
 		}
 
 		static void ClearInput () {
@@ -278,7 +287,10 @@ namespace UnityEngine {
 
 	public struct Touch {
 		public Vector2 position;
+		public TouchPhase phase;
 	}
+
+	public enum TouchPhase { Began, Stationary }
 
 	public static class Input {
 		internal static readonly HashSet<string> keys = new HashSet<string>();

@@ -96,6 +96,13 @@ namespace UnityEngine {
 			if (o) Engine.destroyQueue.Add(o);
 		}
 
+		/// <summary>
+		/// Takes effect at the end of the frame that ends t seconds of game time from now.
+		/// </summary>
+		public static void Destroy (Object o, float t) {
+			if (o) Engine.destroyLater.Add(new KeyValuePair<Object, double>(o, Engine.time + t));
+		}
+
 		public static void DontDestroyOnLoad (Object o) {
 			GameObject go = o is Component ? ((Component)o).gameObject : o as GameObject;
 			if (go) go.dontDestroy = true;

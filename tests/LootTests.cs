@@ -44,6 +44,13 @@ public class LootTests : Run {
 		Assert.Equal("chest_closed", Texture(chest, "texture"));
 		Do("touch chest", "wait 0.1");
 		Assert.Equal("chest_open", Texture(chest, "texture"));
+
+		// A touch held for three frames is one tap: the golden chest needs two.
+		Transform golden = Spawn("chestGolden", Player.position + new Vector3(10, 2, 0.1f));
+		Do("touch chestGolden", "wait 0.02", "touch chestGolden", "wait 0.02", "touch chestGolden", "wait 0.02");
+		Assert.Equal("chest_golden_closed", Texture(golden, "texture"));
+		Do("wait 0.1", "touch chestGolden", "wait 0.1");
+		Assert.NotEqual("chest_golden_closed", Texture(golden, "texture"));
 	}
 
 	[Fact]
@@ -79,8 +86,13 @@ public class LootTests : Run {
 				chests++;
 			} else {
 				Assert.Equal(golden + 1, Count("chestGolden"));
-				chests = 0;
+				bags = chests = 0;
 			}
 		}
+		// With the key a gold bag raises the chest odds by 1.3 out of 3.
+		Shop.key = true;
+		LootSpawn.chestChance = 0;
+		spawn.SpawnLoot();
+		Assert.Equal(1.3f, LootSpawn.chestChance, 3);
 	}
 }

@@ -20,7 +20,8 @@ public abstract class Run {
 		Cheats.invulnerable = false;
 		Shop.itemWand = Shop.goldHand = Shop.ring = Shop.pipe = Shop.key = Shop.extraHeartContainer = false;
 		AdControl.gameOvers = 3;
-		LootSpawn.lootChanche = LootSpawn.chestChance = LootSpawn.chestGoldenChance = 0;
+		LootSpawn.lootChanche = LootSpawn.chestGoldenChance = 0;
+		LootSpawn.chestChance = 0;
 		musicmanager.muted = false;
 		AdBuddizBinding.cached = false;
 		UICamera.hoveredObject = null;

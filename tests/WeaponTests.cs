@@ -72,6 +72,14 @@ public class WeaponTests : Run {
 		Cheats.invulnerable = true;
 		Assert.True(Until(() => spawner.bossMode == 2, 2));
 		Assert.True(Until(() => Count("lootBag") > 0, 5));
+		// One long frame carries the chest past its edge; it still turns there and comes back.
+		Transform chest = GameObject.Find("BossKillerChest").transform;
+		Assert.True(Until(() => chest.position.x - Camera.main.transform.position.x > 10.9f, 3));
+		Time.timeScale = 10;
+		Engine.Step();
+		Time.timeScale = 1;
+		Do("wait 1");
+		Assert.InRange(chest.position.x - Camera.main.transform.position.x, 0, 10);
 		Assert.True(Until(() => GlobalTextures.globalTexturesNum == 1, 30));
 		Assert.True(FireAt("none", () => !GameObject.Find("BossKillerChest"), 3.1f) >= 2000);
 		musicmanager music = Find<musicmanager>("musicmanager");
@@ -109,6 +117,22 @@ public class WeaponTests : Run {
 		Assert.Equal("track_4", Find<musicmanager>("musicmanager").audio2.clip.name);
 		Assert.True(Until(() => Count("fireballBoss") > 0, 0.1f));
 		Assert.Equal(Player.position.x + 13, GameObject.Find("fireballBoss").transform.position.x, 0);
+	}
+
+	[Fact]
+	public void TheEyeBossHitAgainWhileItShrinksDiesOnce () {
+		platformspawner spawner = Boss("level_3");
+		Assert.True(Until(() => spawner.bossMode == 12, 2));
+		BossEye eye = Find<BossEye>("BossEye");
+		Assert.True(Until(() => eye.transform.localScale.x == 1, 2));
+		eye.live = 1;
+		float before = score.scoreCounter;
+		eye.Hit();
+		Do("wait 0.2");
+		eye.Hit();
+		Assert.True(Until(() => !GameObject.Find("BossEye"), 2));
+		Do("wait 0.1");
+		Assert.InRange(score.scoreCounter - before, 8000, 8100);
 	}
 
 	[Fact]
