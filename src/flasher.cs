@@ -74,7 +74,7 @@ public class flasher : UnityEngine.MonoBehaviour {
 		gameOverText.SetActive(true);
 		// The new-highscore text shows only when the current score is greater than the stored
 		// highscore.
-		if (highscore.mr >= ((score)scoreObj.GetComponent(typeof(score))).nj) {
+		if (highscore.savedHighscore >= ((score)scoreObj.GetComponent(typeof(score))).roundedScore) {
 			highscoreText.SetActive(false);
 		} else {
 			highscoreText.SetActive(true);

@@ -5,10 +5,10 @@ public class highscore : UnityEngine.MonoBehaviour {
 	/// against it.
 	/// </summary>
 	[System.NonSerialized]
-	public static float mr;
+	public static float savedHighscore;
 
 	public virtual void Start () {
-		mr = UnityEngine.PlayerPrefs.GetFloat("highscore");
+		savedHighscore = UnityEngine.PlayerPrefs.GetFloat("highscore");
 		((UILabel)gameObject.GetComponent(typeof(UILabel))).text = "HIGHSCORE: " + UnityEngine.PlayerPrefs.GetFloat("highscore").ToString();
 	}
 	

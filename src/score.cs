@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public class score : MonoBehaviour
 {
     public AudioClip gameOverSound;
-    public int nj;
+    public int roundedScore;
     [NonSerialized]
     public static float scoreCounter;
     [NonSerialized]
@@ -33,51 +33,51 @@ public class score : MonoBehaviour
         float hardMultiplyer = 1.4f;
         if (player != null)
         {
-            float r = 1;
+            float ringFactor = 1;
             if (Shop.ring)
             {
-                r = ringMultiplyer;
+                ringFactor = ringMultiplyer;
             }
-            float mo = 0;
+            float difficultyFactor = 0;
             // A missing "difficulty" key reads as 0, and any value other than 0 or 1 counts as
             // hard.
             if (difficultyMode == 0)
             {
-                mo = 1;
+                difficultyFactor = 1;
             }
             else if (difficultyMode == 1)
             {
-                mo = mediumMultiplyer;
+                difficultyFactor = mediumMultiplyer;
 
             }
             else
-                mo = hardMultiplyer;
+                difficultyFactor = hardMultiplyer;
             // The base rate is 9 points per second. For example, hard mode with the ring at
             // multiplier 1 gives 9×1.1×1.4 ≈ 13.86 per second.
-            scoreCounter += (10 * Time.deltaTime * 0.9f) * r * mo * multiplyer;
-            nj = (int)Mathf.Round(scoreCounter);
+            scoreCounter += (10 * Time.deltaTime * 0.9f) * ringFactor * difficultyFactor * multiplyer;
+            roundedScore = (int)Mathf.Round(scoreCounter);
             if (multiplyer <= 1)
                 if (Cheats.cheatsOn)
-                    gameObject.GetComponent<UILabel>().text = "SCORE: " + nj;
+                    gameObject.GetComponent<UILabel>().text = "SCORE: " + roundedScore;
                 else
-                    gameObject.GetComponent<UILabel>().text = "SCORE: " + nj;
+                    gameObject.GetComponent<UILabel>().text = "SCORE: " + roundedScore;
             else
                 if (Cheats.cheatsOn)
-                    gameObject.GetComponent<UILabel>().text = "(SCORE:" + nj + ")";
+                    gameObject.GetComponent<UILabel>().text = "(SCORE:" + roundedScore + ")";
                 else
-                    gameObject.GetComponent<UILabel>().text = "SCORE: " + nj;
+                    gameObject.GetComponent<UILabel>().text = "SCORE: " + roundedScore;
         }
         else if (checkPlayer == true)
         {
             // Cleared so the game-over steps run only once after the player is gone.
             checkPlayer = false;
             audio.PlayOneShot(gameOverSound);
-            gameObject.GetComponent<UILabel>().text = "SCORE: " + nj;
-            if (nj > PlayerPrefs.GetFloat("highscore"))
+            gameObject.GetComponent<UILabel>().text = "SCORE: " + roundedScore;
+            if (roundedScore > PlayerPrefs.GetFloat("highscore"))
             {
                 if (!Cheats.cheatsOn)
                 {
-                    PlayerPrefs.SetFloat("highscore", nj);
+                    PlayerPrefs.SetFloat("highscore", roundedScore);
                 }
                 GameObject highscore = GameObject.Find("highscore");
                 highscore.SendMessage("updateScore", SendMessageOptions.DontRequireReceiver);

@@ -107,10 +107,10 @@ public class RunTests : Run {
 		NoGaps();
 		Assert.True(Until(() => !GameObject.Find("Player"), 60));
 		Do("wait 0.1");
-		int nj = Find<score>("GUI/score").nj;
-		Assert.True(nj > 0);
-		Assert.Equal(nj, PlayerPrefs.GetFloat("highscore"));
-		Assert.Equal("HIGHSCORE: " + nj, Text("GUI/highscore"));
+		int roundedScore = Find<score>("GUI/score").roundedScore;
+		Assert.True(roundedScore > 0);
+		Assert.Equal(roundedScore, PlayerPrefs.GetFloat("highscore"));
+		Assert.Equal("HIGHSCORE: " + roundedScore, Text("GUI/highscore"));
 		Assert.NotNull(GameObject.Find("gameOverText"));
 		Assert.NotNull(GameObject.Find("newHighscore"));
 		Assert.Equal(1, Ads());
