@@ -48,9 +48,9 @@ public class Assassin : MonoBehaviour
 				else
 				{
 					yield return new WaitForSeconds(0.3F);
-					var vector000 = transform.position;
-					vector000.x = transform.position.x + 5.5F;
-					transform.position = vector000;
+					var position = transform.position;
+					position.x = transform.position.x + 5.5F;
+					transform.position = position;
 					AudioSource.PlayClipAtPoint(audioTeleport, transform.position, 100);
 					Particles();
 					Knife();
@@ -65,9 +65,9 @@ public class Assassin : MonoBehaviour
 	public virtual System.Collections.IEnumerator Port()
 	{
 		Particles();
-		var vector001 = transform.position;
-		vector001.x = player.position.x + beforePlayerDistance;
-		transform.position = vector001;
+		var position = transform.position;
+		position.x = player.position.x + beforePlayerDistance;
+		transform.position = position;
 		yield return new WaitForSeconds(0.3F);
 		Knife();
 	}

@@ -179,17 +179,17 @@ public class BossDeath : MonoBehaviour {
 	
 	public virtual IEnumerator ThrowBones() {
 		float random = Random.value;
-		Transform bo;
-		if (random <= 0.5f) bo = PathologicalGames.PoolManager.Pools["Enemys"].Spawn((bone.transform), rigidbody.position + new Vector3(0, -0.4f, 0), Quaternion.identity);
-		else bo = PathologicalGames.PoolManager.Pools["Enemys"].Spawn((bone.transform), rigidbody.position + new Vector3(0, 0.4f, 0), Quaternion.identity);
+		Transform boneInstance;
+		if (random <= 0.5f) boneInstance = PathologicalGames.PoolManager.Pools["Enemys"].Spawn(bone.transform, rigidbody.position + new Vector3(0, -0.4f, 0), Quaternion.identity);
+		else boneInstance = PathologicalGames.PoolManager.Pools["Enemys"].Spawn(bone.transform, rigidbody.position + new Vector3(0, 0.4f, 0), Quaternion.identity);
 		AudioSource.PlayClipAtPoint(audioBone, transform.position, 100);
-		Vector3 velocity = bo.rigidbody.velocity;
+		Vector3 velocity = boneInstance.rigidbody.velocity;
 		velocity.x = -3.5f;
-		bo.rigidbody.velocity = velocity;
+		boneInstance.rigidbody.velocity = velocity;
 		yield return new WaitForSeconds(4f);
 		// The bone may already have been despawned by a collision, so only despawn it if it is
 		// still active.
-		if (bo.active) PathologicalGames.PoolManager.Pools["Enemys"].Despawn(bo);
+		if (boneInstance.active) PathologicalGames.PoolManager.Pools["Enemys"].Despawn(boneInstance);
 	}
 	
 	public virtual IEnumerator TransformSkeleton() {

@@ -74,7 +74,7 @@ public class BossEye : MonoBehaviour {
 	
 	public IEnumerator SpawnFireballs(){
 		while(shootingOn){
-		GameObject fireballObj = (GameObject)Instantiate(fireball, spawnObj.position, Quaternion.identity);
+		Instantiate(fireball, spawnObj.position, Quaternion.identity);
 		StartCoroutine(ChangeTexture());
 		// Adding 0.001 keeps the wait above zero even when spawnWaitTime is 0.
 		yield return new WaitForSeconds(0.001f+spawnWaitTime);

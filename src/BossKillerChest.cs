@@ -37,14 +37,14 @@ private bool moveX = true;
 	
 	public void Update () {
 		RaycastHit hit;
-		Vector3 toSpawn;
+		Vector3 velocity;
 		if(Physics.Raycast(transform.position-new Vector3(0, 1.1f, 0), new Vector3(0, -0.5f, 0), out hit)){
 			// Only ground within 0.1 below the ray start triggers a jump; pickups are ignored so
 			// loot does not bounce the chest.
 			if(hit.distance < 0.1 && hit.transform.tag != "pickup"){
-			toSpawn = rigidbody.velocity;
-			toSpawn.y = 10 + extraHeight + Random.value*1.5f;
-			rigidbody.velocity = toSpawn;
+			velocity = rigidbody.velocity;
+			velocity.y = 10 + extraHeight + Random.value*1.5f;
+			rigidbody.velocity = velocity;
 			// Each jump is half a unit higher than the last, and after seven jumps (0 to 3.0) the
 			// extra height wraps back to 0.
 			extraHeight += 0.5f;
@@ -54,14 +54,13 @@ private bool moveX = true;
 	}
 	
 	public IEnumerator MoveForBack () {
-		float speed;
 		while(moveX){
 			beforePlayerPos += speedX * Time.deltaTime;
-			float bpp = beforePlayerPos = Mathf.Clamp(beforePlayerPos,-11, 11);
+			beforePlayerPos = Mathf.Clamp(beforePlayerPos,-11, 11);
 			// beforePlayerPos itself is clamped, so a long frame past ±11 turns it once and the
 			// next step brings it back.
-			if (bpp == -11 || bpp == 11) speedX *= -1;
-			float newPos = mainCam.position.x + bpp;
+			if (beforePlayerPos == -11 || beforePlayerPos == 11) speedX *= -1;
+			float newPos = mainCam.position.x + beforePlayerPos;
 			// A factor of 1 snaps x straight to the camera-relative target.
 			float smoothPos = Mathf.Lerp(transform.position.x, newPos, 1);
 			Vector3 tempPos = transform.position;

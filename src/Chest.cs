@@ -64,18 +64,18 @@ public class Chest : MonoBehaviour {
 		GameObject toSpawn = SetLootItem();
 		// Two items always drop; the third comes 83% of the time and the fourth slot needs that
 		// third drop: 60% gem, 40% heart.
-		Transform item = SpawnNew (toSpawn, lootPosition[0].position);
+		SpawnNew (toSpawn, lootPosition[0].position);
 		toSpawn = SetLootItem();
-		item = SpawnNew (toSpawn, lootPosition[1].position);
+		SpawnNew (toSpawn, lootPosition[1].position);
 		float rand = UnityEngine.Random.value;
 		if(rand < 0.83f){
 			toSpawn = SetLootItem();
-			item = SpawnNew (toSpawn, lootPosition[2].position);
+			SpawnNew (toSpawn, lootPosition[2].position);
 			rand = UnityEngine.Random.value;
 			if(rand < 0.6f){
 				toSpawn = SetLootItem();
-				item = SpawnNew (toSpawn, lootPosition[3].position);
-			}else item = SpawnNew (lootHeart, lootPosition[3].position);
+				SpawnNew (toSpawn, lootPosition[3].position);
+			}else SpawnNew (lootHeart, lootPosition[3].position);
 		}
 	}
 	

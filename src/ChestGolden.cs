@@ -61,14 +61,14 @@ public class ChestGolden : MonoBehaviour {
 	
 	public void  CreateLoot (){
 		GameObject toSpawn = SetLootItem();
-		Transform item = SpawnNew (toSpawn, lootPosition[0].position);
+		SpawnNew (toSpawn, lootPosition[0].position);
 		toSpawn = SetLootItem();
-		item = SpawnNew (toSpawn, lootPosition[1].position);
+		SpawnNew (toSpawn, lootPosition[1].position);
 		float rand = UnityEngine.Random.value;
 		// Two items always drop; a third drops half the time, and slot 3 is never used.
 		if(rand < 0.5f){
 			toSpawn = SetLootItem();
-			item = SpawnNew (toSpawn, lootPosition[2].position);
+			SpawnNew (toSpawn, lootPosition[2].position);
 		}
 	}
 	

@@ -20,7 +20,7 @@ public class EndGameSpawn : MonoBehaviour {
 		while (true) {
 			if (player) {
 				// Every 5 s, 13 units ahead of the player.
-				GameObject fireballObj = (GameObject)Instantiate (fireball, player.position + new Vector3(13, 0, 0), Quaternion.identity);
+				Instantiate (fireball, player.position + new Vector3(13, 0, 0), Quaternion.identity);
 			}
 			yield return new WaitForSeconds (5);
 		}

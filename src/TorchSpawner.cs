@@ -14,6 +14,6 @@ public class TorchSpawner : MonoBehaviour {
 	
 	public virtual void SpawnTorch()
 	{
-		Transform clon = PathologicalGames.PoolManager.Pools["Treasures"].Spawn(torch.transform, transform.position, Quaternion.identity);
+		PathologicalGames.PoolManager.Pools["Treasures"].Spawn(torch.transform, transform.position, Quaternion.identity);
 	}
 }
