@@ -40,8 +40,8 @@ public class Archer : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator ChangeTexture()
 	{
-		textureObj.renderer.material.mainTexture = textures[1] as Texture2D;
+		textureObj.renderer.material.mainTexture = textures[1];
 		yield return new WaitForSeconds(0.3f);
-		textureObj.renderer.material.mainTexture = textures[0] as Texture2D;
+		textureObj.renderer.material.mainTexture = textures[0];
 	}
 }

@@ -82,7 +82,7 @@ public class Assassin : MonoBehaviour
 
 	public virtual void Knife()
 	{
-		textureObj.renderer.material.mainTexture = newTexture as Texture2D;
+		textureObj.renderer.material.mainTexture = newTexture;
 		knife.SetActive(true);
 	}
 }

@@ -30,11 +30,11 @@ public class LootSpawn : MonoBehaviour {
 		float random = Random.value*3;
 		// Chest odds start at 0 out of 3 and grow by one per gold bag, so a chest is guaranteed
 		// after three bags.
-		if(random < 0+chestChance)
+		if(random < chestChance)
 		{
 			random = Random.value*2;
 			
-			if(random < 0+chestGoldenChance)
+			if(random < chestGoldenChance)
 			{
 				chestGoldenChance = 0;
 				chestChance = 0;
@@ -54,7 +54,7 @@ public class LootSpawn : MonoBehaviour {
 			chestChance += 1;
 			
 			// The key adds 0.3 to the chest odds with each gold bag.
-			if(Shop.key) chestChance = chestChance + 0.3f;
+			if(Shop.key) chestChance += 0.3f;
 		}
 		
 		PathologicalGames.PoolManager.Pools["Treasures"].Spawn(SpawnObj.transform, transform.position-new Vector3(0,0,-0.1f), Quaternion.identity);

@@ -38,8 +38,7 @@ public class Weapon : MonoBehaviour {
         float angle = Mathf.Atan2(mousePos.y - transform.position.y, mousePos.x - transform.position.x) * Mathf.Rad2Deg * -1 + 45;
         Quaternion quat = transform.rotation;
         Vector3 euler = quat.eulerAngles;  
-        // Net effect is euler.z equal to angle.
-        euler.z -= euler.z - angle;
+        euler.z = angle;
         quat.eulerAngles = euler;               
         transform.rotation = quat; 
         
@@ -72,7 +71,7 @@ public class Weapon : MonoBehaviour {
 	public virtual void Shoot()
 	{
 		// Only pointer positions on the right half of the screen fire.
-		if(new Vector3(Input.mousePosition.x, Input.mousePosition.y,0).x < Screen.width/2) return;
+		if(Input.mousePosition.x < Screen.width/2) return;
 		GameObject newProjectile = (GameObject)Instantiate(projectile[weaponNum-1], spawnPointObj.position, Quaternion.identity);
 		
 		Vector3 direction = Vector3.Normalize(spawnPointObj.transform.position - transform.position);
