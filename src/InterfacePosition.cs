@@ -8,9 +8,9 @@ public class InterfacePosition : MonoBehaviour {
 	public void Update () {
 		// Viewport point: x = vectorX (0 left, 1 right), y = 1 top, z = 0.25 from the camera. Only
 		// the world x, plus xPosition, is used.
-		Vector3 inPixels = new Vector3(vectorX, 1f, 0.25f);
+		Vector3 viewportPoint = new Vector3(vectorX, 1f, 0.25f);
 		Vector3 newPosition = transform.position;
-		newPosition.x = gui.camera.ViewportToWorldPoint(inPixels).x + xPosition;
+		newPosition.x = gui.camera.ViewportToWorldPoint(viewportPoint).x + xPosition;
 		transform.position = newPosition;
 	}
 }

@@ -30,8 +30,8 @@ public class Weapon : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void Update () 
 	{
-		Vector3 inMapPosition  = Input.mousePosition;
-        Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(inMapPosition.x, inMapPosition.y, transform.position.z - Camera.main.transform.position.z));
+		Vector3 screenPosition  = Input.mousePosition;
+        Vector3 mousePos = Camera.main.ScreenToWorldPoint(new Vector3(screenPosition.x, screenPosition.y, transform.position.z - Camera.main.transform.position.z));
 
         // Aims from the weapon to the pointer; the sign flip and 45 degrees offset match the
         // sprite's drawn direction.
